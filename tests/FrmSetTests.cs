@@ -26,15 +26,20 @@ namespace WordByLocaAccessPerson.Tests
 			return (T)typeof(FrmSet).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
 		}
 
-		private static void AssertShowsLevel(int iPkid, string sContent, int iPage, int iOpacity, int iColor)
+		private static void AssertShowsLevel(FrmSet frm, int iPkid, string sContent, int iPage, int iOpacity, int iColor)
+		{
+			Assert.Equal(iPkid, Convert.ToInt32(Field<ComboBox>(frm, "cmbLevel").SelectedValue));
+			Assert.Equal(sContent, Field<ComboBox>(frm, "cmbContent").Text);
+			Assert.Equal(iPage.ToString(), Field<TextBox>(frm, "txtCurPage").Text);
+			Assert.Equal(iOpacity, Field<TrackBar>(frm, "tbOpacity").Value);
+			Assert.Equal(iColor, Field<Button>(frm, "btnColor").BackColor.ToArgb());
+		}
+
+		private static void AssertOpensOnLevel(int iPkid, string sContent, int iPage, int iOpacity, int iColor)
 		{
 			using (FrmSet frm = new FrmSet())
 			{
-				Assert.Equal(iPkid, Convert.ToInt32(Field<ComboBox>(frm, "cmbLevel").SelectedValue));
-				Assert.Equal(sContent, Field<ComboBox>(frm, "cmbContent").Text);
-				Assert.Equal(iPage.ToString(), Field<TextBox>(frm, "txtCurPage").Text);
-				Assert.Equal(iOpacity, Field<TrackBar>(frm, "tbOpacity").Value);
-				Assert.Equal(iColor, Field<Button>(frm, "btnColor").BackColor.ToArgb());
+				AssertShowsLevel(frm, iPkid, sContent, iPage, iOpacity, iColor);
 			}
 		}
 
@@ -60,9 +65,15 @@ namespace WordByLocaAccessPerson.Tests
 		}
 
 		[Fact]
-		public void OpeningShowsTheCurrentLevel()
+		public void OpeningShowsTheCurrentLevelAndChoosingAnotherShowsThatOne()
 		{
-			AssertShowsLevel(2, "kana", 2, 60, -16776961);
+			using (FrmSet frm = new FrmSet())
+			{
+				AssertShowsLevel(frm, 2, "kana", 2, 60, -16776961);
+
+				Field<ComboBox>(frm, "cmbLevel").SelectedIndex = 2;
+				AssertShowsLevel(frm, 3, "imi", 1, 100, -65536);
+			}
 		}
 
 		[Fact]
@@ -72,7 +83,7 @@ namespace WordByLocaAccessPerson.Tests
 
 			DataTable dtCurrent = TleveltypeUtil.ListTleveltype(1, 1).Tables[0];
 			Assert.Single(dtCurrent.Rows);
-			AssertShowsLevel(3, "kana", 7, 30, Color.Green.ToArgb());
+			AssertOpensOnLevel(3, "kana", 7, 30, Color.Green.ToArgb());
 		}
 
 		[Fact]
@@ -80,7 +91,7 @@ namespace WordByLocaAccessPerson.Tests
 		{
 			SaveLevel3(false);
 
-			AssertShowsLevel(2, "kana", 2, 60, -16776961);
+			AssertOpensOnLevel(2, "kana", 2, 60, -16776961);
 			Assert.Equal(1, TleveltypeUtil.GetTleveltype(3).CurPage);
 		}
 
