@@ -199,10 +199,12 @@ namespace WordByLocaAccessPerson.ClassLib
                 // HEAD requests only the headers, so no body is downloaded.
                 request.Method = "HEAD";
                 request.Timeout = 10*1000;
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                // Only status 200 counts as existing. Redirects that are not followed, and other
-                // 2xx codes, count as missing.
-                return response.StatusCode == HttpStatusCode.OK;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    // Only status 200 counts as existing. Redirects that are not followed, and other
+                    // 2xx codes, count as missing.
+                    return response.StatusCode == HttpStatusCode.OK;
+                }
             }
             catch (WebException we)
             {
@@ -222,6 +224,16 @@ namespace WordByLocaAccessPerson.ClassLib
             if (url.StartsWith("http://"))
             {
                 url = url.Remove(0, "http://".Length);
+            }
+            else if (url.StartsWith("https://"))
+            {
+                url = url.Remove(0, "https://".Length);
+            }
+            //去掉端口和路径,只留主机名
+            int iHostEnd = url.IndexOfAny(new char[] { ':', '/', '?' });
+            if (iHostEnd >= 0)
+            {
+                url = url.Substring(0, iHostEnd);
             }
 
             try

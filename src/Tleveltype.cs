@@ -256,9 +256,8 @@ namespace WordByLocaAccessPerson.ClassLib
 
 		public static void ModifyTleveltype(Tleveltype tleveltype,System.Data.OleDb.OleDbTransaction trans)
 		{
-			// Clears the current flag on every row before the second statement sets this row's
-			// value, so at most one level should end up marked current when the object's
-			// Isobsolete is 1.
+			// When the object's Isobsolete is 1, clears the current flag on every row before the
+			// second statement sets this row's value, so only this level ends up marked current.
 			string sUpdateFlag = "Update TLEVELTYPE Set ISOBSOLETE=0";
 			// OLE DB binds parameters by position, not name, so the array order must match the
 			// placeholder order in this statement.
@@ -281,7 +280,8 @@ namespace WordByLocaAccessPerson.ClassLib
 				string sConnectionString = DBUtil.ConnectionStr;
 				// Both statements get the same array, so this update, which has no placeholders,
 				// still receives all nine parameters.
-				OleHelper.ExecuteNonQuery(sConnectionString, CommandType.Text, sUpdateFlag, parms);
+				if(tleveltype.Isobsolete == 1)
+					OleHelper.ExecuteNonQuery(sConnectionString, CommandType.Text, sUpdateFlag, parms);
 				// Without a transaction the two updates run separately; if the second fails, every
 				// row is left with ISOBSOLETE=0.
 				OleHelper.ExecuteNonQuery(sConnectionString, CommandType.Text, sSql, parms);
@@ -290,7 +290,8 @@ namespace WordByLocaAccessPerson.ClassLib
 			{
 				// With a transaction both updates commit or roll back together; the caller owns
 				// commit and disposal.
-				OleHelper.ExecuteNonQuery(trans, CommandType.Text, sUpdateFlag, parms);
+				if(tleveltype.Isobsolete == 1)
+					OleHelper.ExecuteNonQuery(trans, CommandType.Text, sUpdateFlag, parms);
 				OleHelper.ExecuteNonQuery(trans, CommandType.Text, sSql, parms);
 			}
 		}

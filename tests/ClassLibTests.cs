@@ -99,6 +99,7 @@ namespace WordByLocaAccessPerson.Tests
 			Assert.False(CommonUtil.CheckUrlIsExist("http://127.0.0.1:" + FreeLoopbackPort() + "/"));
 
 			Assert.True(CommonUtil.UrlExistsUsingSockets("http://localhost"));
+			Assert.True(CommonUtil.UrlExistsUsingSockets("https://localhost:8080/words?page=1"));
 			Assert.False(CommonUtil.UrlExistsUsingSockets("http://nothing.invalid"));
 		}
 

@@ -84,6 +84,13 @@ namespace WordByLocaAccessPerson.Tests
 			DataTable dtCurrent = TleveltypeUtil.ListTleveltype(1, 1).Tables[0];
 			Assert.Single(dtCurrent.Rows);
 			AssertOpensOnLevel(3, "kana", 7, 30, Color.Green.ToArgb());
+
+			// Saving a level that is not current leaves the current one as it is.
+			Tleveltype leveltype = TleveltypeUtil.GetTleveltype(1);
+			leveltype.LevelName = "初级";
+			TleveltypeUtil.ModifyTleveltype(leveltype, null);
+			Assert.Equal("初级", TleveltypeUtil.GetTleveltype(1).LevelName);
+			AssertOpensOnLevel(3, "kana", 7, 30, Color.Green.ToArgb());
 		}
 
 		[Fact]

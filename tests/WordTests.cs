@@ -74,6 +74,12 @@ namespace WordByLocaAccessPerson.Tests
 			// A descending order is reversed and restored inside the page query.
 			pageInfo.TotalCount = 5;
 			Assert.Equal(new[] { 3, 2 }, Pkids(TjapanesewordUtil.QueryTjapanesewordsDataSetForGrid(param, pageInfo, new OrderByParams("PKID", false), null)));
+
+			// In kanji mode the total counts only the words with kanji: 1, 2, 4 and 5.
+			pageInfo = new PagingHelper(1, 2);
+			pageInfo.CurPrimaryID = "PKID";
+			Assert.Equal(new[] { 4, 5 }, Pkids(TjapanesewordUtil.QueryTjapanesewordsDataSetForGrid(param, pageInfo, null, "kanji")));
+			Assert.Equal(4, pageInfo.TotalCount);
 		}
 
 		[Fact]
