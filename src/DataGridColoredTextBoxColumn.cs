@@ -22,6 +22,7 @@ namespace WordByLocaAccessPerson.ClassLib
         }
         protected override void Paint(Graphics g, Rectangle bounds, System.Windows.Forms.CurrencyManager source,  int rowNum,  System.Drawing.Brush backBrush,  System.Drawing.Brush foreBrush,  bool alignToRight)
         {
+            bool bNewBrush = false;
             try
             {
                 // Keys must be boxed ints equal to rowNum. Keys of any other type never match.
@@ -31,6 +32,7 @@ namespace WordByLocaAccessPerson.ClassLib
                     // to this cell's bounds.
                     backBrush = new LinearGradientBrush(bounds,colorRed,colorRed,LinearGradientMode.BackwardDiagonal);	
                     foreBrush = new SolidBrush(Color.Black);
+                    bNewBrush = true;
                 }
             }
             catch(System.Exception exp)
@@ -41,6 +43,12 @@ namespace WordByLocaAccessPerson.ClassLib
             {
                 // Runs even when the check above fails, so the cell is always drawn.
                 base.Paint(g,bounds,source,rowNum,backBrush,foreBrush,alignToRight);
+                // 释放本次绘制新建的画刷
+                if(bNewBrush)
+                {
+                    backBrush.Dispose();
+                    foreBrush.Dispose();
+                }
             }
         }
     }

@@ -69,8 +69,7 @@ namespace WordByLocaAccessPerson
 		/// </summary>
 		public static int Count
 		{
-			// Raised by each constructor and lowered only by BtnClose_Click and BtnResClose_Click;
-			// any other way of closing the form leaves the count unchanged.
+			// Raised by each constructor and lowered by OnClosed, whichever way the form is closed.
 			get{return iCount;}
 		}
 
@@ -95,6 +94,15 @@ namespace WordByLocaAccessPerson
 			// 窗体运行个数加1
 			//
 			iCount++;
+		}
+
+		/// <summary>
+		/// 关闭窗体时将窗体数量减1
+		/// </summary>
+		protected override void OnClosed(EventArgs e)
+		{
+			FrmSet.iCount--;
+			base.OnClosed(e);
 		}
 
 		/// <summary>
@@ -734,7 +742,7 @@ namespace WordByLocaAccessPerson
 			// Puts the form in the bottom-right corner of the primary screen's working area, which
 			// excludes the taskbar. Example: a 1920×1040 working area and a 216×248 form give
 			// (1704, 792).
-			this.Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - this.Width,Screen.PrimaryScreen.WorkingArea.Height - this.Height);
+			this.Location = new Point(Screen.PrimaryScreen.WorkingArea.Right - this.Width,Screen.PrimaryScreen.WorkingArea.Bottom - this.Height);
 		}
 
 		/// <summary>
@@ -744,8 +752,6 @@ namespace WordByLocaAccessPerson
 		/// <param name="e"></param>
 		private void BtnClose_Click(object sender, System.EventArgs e)
 		{
-			//退出对话框一定要加上,将窗体数量减1
-			FrmSet.iCount--;
 			Close();
 		}
 
@@ -871,8 +877,6 @@ namespace WordByLocaAccessPerson
 		/// <param name="e"></param>
 		private void BtnResClose_Click(object sender, System.EventArgs e)
 		{
-			//退出对话框一定要加上,将窗体数量减1
-			FrmSet.iCount--;
 			Close();
 		}
 
