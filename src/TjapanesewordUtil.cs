@@ -82,7 +82,7 @@ namespace WordByLocaAccessPerson.ClassLib
 			String sSQL = strSql + strBuilder.ToString();
 			if(pageInfo!=null)
 			{
-				String sCountSQL = "Select Count(*) From "+ Tjapaneseword.TABLE_NAME +" Where (1=1)" + (curContent=="kanji" ? " and kanji is not null" : "") + strBuilder.ToString();
+				String sCountSQL = "Select Count(*) From (" + sSQL + ")";
 				int iCount = pageInfo.TotalCount;
 				// A TotalCount of 0 means this is the first query, so the total is counted once
 				// and cached in pageInfo. Later pages reuse it, so to force a recount the caller
