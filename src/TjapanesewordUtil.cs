@@ -83,14 +83,12 @@ namespace WordByLocaAccessPerson.ClassLib
 			if(pageInfo!=null)
 			{
 				String sCountSQL = "Select Count(*) From (" + sSQL + ")";
-				int iCount = pageInfo.TotalCount;
 				// A TotalCount of 0 means this is the first query, so the total is counted once
 				// and cached in pageInfo. Later pages reuse it, so to force a recount the caller
 				// must reset it to 0.
 				if(pageInfo.TotalCount == 0)//是第一次查询，总数根据查询结果计算出来
 				{
-					iCount = (int)OleHelper.ExecuteScalar(sConnStr, CommandType.Text, sCountSQL, oledbParms);
-					pageInfo.TotalCount = iCount;
+					pageInfo.TotalCount = (int)OleHelper.ExecuteScalar(sConnStr, CommandType.Text, sCountSQL, oledbParms);
 				}
 				sSQL = DBUtil.PrepareSql(pageInfo, orderParams, sSQL);
 			}
