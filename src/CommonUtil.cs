@@ -220,7 +220,7 @@ namespace WordByLocaAccessPerson.ClassLib
         /// <returns></returns>
         public static bool UrlExistsUsingSockets(string url)
         {
-            //格式化URL to否 域名的形式
+            //格式化URL为域名的形式
             if (url.StartsWith("http://"))
             {
                 url = url.Remove(0, "http://".Length);
