@@ -12,7 +12,7 @@ using Xunit;
 namespace WordByLocaAccessPerson.Tests
 {
 	/// <summary>
-	/// The class library's jobs that need no database.
+	/// Tests of the class library's parts that need no database.
 	/// </summary>
 	public class ClassLibTests
 	{

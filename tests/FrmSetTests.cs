@@ -10,7 +10,7 @@ using Xunit;
 namespace WordByLocaAccessPerson.Tests
 {
 	/// <summary>
-	/// The settings window's jobs, on the seed data: level 2 is current, level 1 holds words 1-5.
+	/// Tests of the settings window, on the seed data: level 2 is current, level 1 holds words 1-5.
 	/// </summary>
 	public class FrmSetTests : IDisposable
 	{

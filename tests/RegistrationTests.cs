@@ -5,7 +5,7 @@ using Xunit;
 namespace WordByLocaAccessPerson.Tests
 {
 	/// <summary>
-	/// The registration jobs: the machine code, the code check and the stored code.
+	/// Tests of the registration: the machine code, the code check and the stored code.
 	/// </summary>
 	public class RegistrationTests : IDisposable
 	{

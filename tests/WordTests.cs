@@ -7,7 +7,7 @@ using Xunit;
 namespace WordByLocaAccessPerson.Tests
 {
 	/// <summary>
-	/// The word jobs, on the seed data: ten words, 1-5 in level 1, 3 and 7 without kanji.
+	/// Word tests, on the seed data: ten words, 1-5 in level 1, 3 and 7 without kanji.
 	/// </summary>
 	public class WordTests : IDisposable
 	{
